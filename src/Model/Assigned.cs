@@ -1,0 +1,8 @@
+namespace FensaNix.Model
+{
+    public class Assigned 
+    {
+        public string Id { get; set; }
+        public string DisplayName { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace FensaNix.Service
+{
+    /// <summary>
+    /// Static settings shared by the services; AssignedTo filters tasks when it is not blank.
+    /// </summary>
+    public static class SettingsConstanst
+    {
+        public static string BaseUri;
+        public static string AssignedTo;
+        public static int TasksNo;
+    }
+}
