@@ -82,7 +82,7 @@ namespace FensaNix.Behaviours
             {
                
                     var token = Utils.GetTokenFromUri(e.Uri.Fragment);
-                    Service.AuthenticationService.Token = token;
+                    Service.Authentication.Token = token;
 
                     WinInetHelper.EndBrowserSession();
                     LoginWindow.Close();

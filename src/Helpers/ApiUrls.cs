@@ -23,6 +23,21 @@ namespace FensaNix.Helpers
             return $"{NormalizeUri(SettingsConstants.BaseUri)}/api/task/{taskId}/leverage";
         }
 
+        public static string GetAnalysisInformationUrl(string documentId, string locale)
+        {
+            return $"{NormalizeUri(SettingsConstants.BaseUri)}/api/document/{documentId}/analysis/{locale}";
+        }
+
+        public static string GetDocumentUrl(string documentId)
+        {
+            return $"{NormalizeUri(SettingsConstants.BaseUri)}/api/document/{documentId}";
+        }
+
+        public static string GetAuthenticatedUserUrl()
+        {
+            return $"{NormalizeUri(SettingsConstants.BaseUri)}/api/user/me";
+        }
+
         public static string GetCommunitiesUrl()
         {
             return $"{NormalizeUri(SettingsConstants.BaseUri)}/api/community";

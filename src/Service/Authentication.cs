@@ -42,13 +42,13 @@ namespace FensaNix.Service
         }
 
         /// <summary>
-        /// Sends no Authorization header; a failed call leaves Content unparseable, which makes the
-        /// result null or throws.
+        /// A failed call leaves Content unparseable, which makes the result null or throws.
         /// </summary>
         public static async Task<AuthenticatedUserResponseModel> GetAuthenticatedUser()
         {
             var client = new RestClient(ApiUrls.GetAuthenticatedUserUrl());
             var request = new RestRequest("", Method.GET);
+            request.AddHeader("Authorization", "bearer" + " " + Token);
             var response = await client.ExecuteTaskAsync(request);
             var authenticatedUser = JsonConvert.DeserializeObject<AuthenticatedUserResponseModel>(response.Content);
             return authenticatedUser;

@@ -38,10 +38,10 @@ namespace FensaNix.Service
 
             // IsNullOrWhiteSpace already covers the IsNullOrEmpty case, so the second test adds
             // nothing.
-            if (!string.IsNullOrWhiteSpace(SettingsConstanst.AssignedTo) &&
-                !string.IsNullOrEmpty(SettingsConstanst.AssignedTo))
+            if (!string.IsNullOrWhiteSpace(SettingsConstants.AssignedTo) &&
+                !string.IsNullOrEmpty(SettingsConstants.AssignedTo))
             {
-                request.AddParameter("assigned_to", SettingsConstanst.AssignedTo);
+                request.AddParameter("assigned_to", SettingsConstants.AssignedTo);
             }
             request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
 
@@ -59,25 +59,25 @@ namespace FensaNix.Service
                     {
                         var dramemexTaskModel = new DramemexTaskModel
                         {
-                            JobWorkflow = entity.Properties.Project_Name,
+                            JobWorkflow = entity.Properties.ProjectName,
                             TaskId = entity.Properties.Id,
-                            JobName = entity.Properties.Title,
-                            TranslationLocale = entity.Properties.Translation_Locale,
-                            DueDate = Utils.GetCorespondingDate(entity.Properties.Due_Date),
-                            TranslationDueDate = Utils.GetCorespondingDate(entity.Properties.Translation_Due_Date),
+                            Title = entity.Properties.Title,
+                            TranslationLocale = entity.Properties.TranslationLocale,
+                            DueDate = Utils.GetCorespondingDate(entity.Properties.DueDate),
+                            TranslationDueDate = Utils.GetCorespondingDate(entity.Properties.TranslationDueDate),
                             JobStatus = entity.Properties.Status,
-                            DocumentName = entity.Properties.Document_Name,
-                            ReferenceMaterialUrl = entity.Properties.Reference_Url,
+                            DocumentName = entity.Properties.DocumentName,
+                            ReferenceMaterialUrl = entity.Properties.ReferenceUrl,
                             TotalTasksNo = int.Parse(totalTasksNo)
                         };
                         // The three per-task calls run together, but tasks are handled one after
                         // another, so a page of N tasks waits for N rounds of three requests.
                         await Task.WhenAll(
-                                  GetReferenceMaterialContentAsync(entity.Properties.Document_Id)
+                                  GetReferenceMaterialContentAsync(entity.Properties.DocumentId)
                                       .ContinueWith(t => dramemexTaskModel.ReferenceMaterial = t.Result),
-                                  GetDocumentInformation(entity.Properties.Document_Id, dramemexTaskModel),
-                                  GetAnalysisInformation(dramemexTaskModel, entity.Properties.Document_Id,
-                                        entity.Properties.Translation_Locale));
+                                  GetDocumentInformation(entity.Properties.DocumentId, dramemexTaskModel),
+                                  GetAnalysisInformation(dramemexTaskModel, entity.Properties.DocumentId,
+                                        entity.Properties.TranslationLocale));
 
                         // LanguagePair needs SourceLanguage, which GetDocumentInformation sets, so
                         // this must run after the await above. Example: "en(US)" with a formatted
@@ -118,12 +118,12 @@ namespace FensaNix.Service
             var communityResponseModel =
                 JsonConvert.DeserializeObject<CommunityResponseModel>(taskResponse.Content);
 
-            dramemexTaskModel.CreationDate = communityResponseModel?.Properties?.Upload_Date != null
-                ? Utils.GetCorespondingDate(communityResponseModel.Properties.Upload_Date)
+            dramemexTaskModel.CreationDate = communityResponseModel?.Properties?.DocumentUploadDate != null
+                ? Utils.GetCorespondingDate(communityResponseModel.Properties.DocumentUploadDate)
                 : "";
 
-            dramemexTaskModel.LastUpdateBy = communityResponseModel?.Properties?.Last_Uploaded_Date != null
-                ? Utils.GetCorespondingDate(communityResponseModel.Properties.Last_Uploaded_Date)
+            dramemexTaskModel.LastUpdate = communityResponseModel?.Properties?.DocumentLastUploadDate != null
+                ? Utils.GetCorespondingDate(communityResponseModel.Properties.DocumentLastUploadDate)
                 : "";
 
             dramemexTaskModel.Notes = communityResponseModel?.Properties?.Notes != null
@@ -136,8 +136,8 @@ namespace FensaNix.Service
             {
                 if (communityResponseModel.Entities[1].Properties?.Code != null)
                 {
-                    var languageCode = communityResponseModel.Entities[1].Properties.Language_Code;
-                    var countryCode = communityResponseModel.Entities[1].Properties.Country_Code;
+                    var languageCode = communityResponseModel.Entities[1].Properties.LanguageCode;
+                    var countryCode = communityResponseModel.Entities[1].Properties.CountryCode;
                     dramemexTaskModel.SourceLanguage = languageCode + "(" + countryCode + ")";
                 }
             }
@@ -190,51 +190,51 @@ namespace FensaNix.Service
             EntitiesResponseModel entity)
         {
             dramemexTaskModel.NewWords = int.TryParse(entity.Entities.Where(e => e.Properties.Title.Equals("74% - 50%"))
-                .FirstOrDefault()?.Properties.Word_Count, out int number)
+                .FirstOrDefault()?.Properties.WordsPerCategory.ToString(), out int number)
                 ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("74% - 50%")).FirstOrDefault()?
-                    .Properties.Word_Count)
+                    .Properties.WordsPerCategory.ToString())
                 : 0;
             dramemexTaskModel.NewWords += int.TryParse(
                 entity.Entities.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?.Properties
-                    .Word_Count, out number)
+                    .WordsPerCategory.ToString(), out number)
                 ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?
-                    .Properties.Word_Count)
+                    .Properties.WordsPerCategory.ToString())
                 : 0;
 
             dramemexTaskModel.LowFuzzies = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("84% - 75%"))
                 .FirstOrDefault()?
-                .Properties.Word_Count, out number)
+                .Properties.WordsPerCategory.ToString(), out number)
                     ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("84% - 75%")).FirstOrDefault()?
-                        .Properties.Word_Count)
+                        .Properties.WordsPerCategory.ToString())
                     : 0;
 
             dramemexTaskModel.Match = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("Exact 100%"))
                 .FirstOrDefault()?
-                .Properties.Word_Count, out number)
+                .Properties.WordsPerCategory.ToString(), out number)
                     ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("Exact 100%")).FirstOrDefault()?
-                        .Properties.Word_Count)
+                        .Properties.WordsPerCategory.ToString())
                     : 0;
             // High fuzzies add the "94% - 85%" and "99% - 95%" bands together.
             dramemexTaskModel.HighFuzzies = int.TryParse(
                 entity.Entities?.Where(e => e.Properties.Title.Equals("94% - 85%")).FirstOrDefault()?
-                    .Properties.Word_Count, out number)
+                    .Properties.WordsPerCategory.ToString(), out number)
                 ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("94% - 85%")).FirstOrDefault()?
-                    .Properties.Word_Count)
+                    .Properties.WordsPerCategory.ToString())
                 : 0;
 
             dramemexTaskModel.HighFuzzies += int.TryParse(
                 entity.Entities?.Where(e => e.Properties.Title.Equals("99% - 95%")).FirstOrDefault()?
-                    .Properties.Word_Count, out number)
+                    .Properties.WordsPerCategory.ToString(), out number)
                 ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("99% - 95%")).FirstOrDefault()?
-                    .Properties.Word_Count)
+                    .Properties.WordsPerCategory.ToString())
                 : 0;
 
             var repetitions =
                 int.TryParse(
                     entity.Entities?.Where(e => e.Properties.Title.Equals("Repetitions")).FirstOrDefault()?
-                        .Properties.Word_Count, out number)
+                        .Properties.WordsPerCategory.ToString(), out number)
                     ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("Repetitions"))
-                        .FirstOrDefault()?.Properties.Word_Count)
+                        .FirstOrDefault()?.Properties.WordsPerCategory.ToString())
                     : 0;
 
             // Repetitions count only toward Total and are not stored separately. Example: 150 new,

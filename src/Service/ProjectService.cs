@@ -30,7 +30,7 @@ namespace FensaNix.Service
                 request.AddParameter("community_id", community?.CommunityId);
                 // At most 100 projects are asked for in one request; no further pages are fetched.
                 request.AddParameter("limit", 100);
-                request.AddHeader("Authorization", $"bearer {AuthenticationService.Token}");
+                request.AddHeader("Authorization", $"bearer {Authentication.Token}");
 
                 var response = await client.ExecuteTaskAsync(request);
                 // A body that deserializes to null, or has no entities, leaves the collection

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using FensaNix.Commands;
 using FensaNix.Helpers;
-using FensaNix.Helpers.Enums;
+using static FensaNix.Helpers.Enums;
 using FensaNix.Model;
 
 namespace FensaNix.ViewModel

@@ -64,6 +64,12 @@ namespace FensaNix.Model.ResponseModels
         public string Code { get; set; }
         public string Language { get; set; }
 
+        [JsonProperty("language_code")]
+        public string LanguageCode { get; set; }
+
+        [JsonProperty("country_code")]
+        public string CountryCode { get; set; }
+
         /// <summary>
         /// Words is the word count key and WordsPerCategory is the word_count key; these are two
         /// separate fields.

@@ -1,9 +1,9 @@
-namespace FensaNix.Service
+namespace FensaNix.Model
 {
     /// <summary>
     /// Static settings shared by the services; AssignedTo filters tasks when it is not blank.
     /// </summary>
-    public static class SettingsConstanst
+    public static class SettingsConstants
     {
         public static string BaseUri;
         public static string AssignedTo;
