@@ -6,6 +6,9 @@ using NUnit.Framework;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using ApartmentState = System.Threading.ApartmentState;
+using System.Windows.Forms;
 using static FensaNix.Helpers.Enums;
 
 namespace FensaNix.Tests
@@ -28,6 +31,15 @@ namespace FensaNix.Tests
             using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 return reader.ReadToEnd();
+            }
+        }
+
+        private static void AddControls(Control parent, List<Control> controls)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                controls.Add(control);
+                AddControls(control, controls);
             }
         }
 
@@ -76,8 +88,8 @@ namespace FensaNix.Tests
             CollectionAssert.AreEqual(new[] { "create", "download", "reference" }, raised);
         }
 
-        [Test]
-        public void ReferenceMaterialIsSavedWithItsNotesAndNothingForATaskWithout()
+        [Test, Apartment(ApartmentState.STA)]
+        public void SavingReferenceMaterialAsksForAFileAndWritesItsBytesAndNotes()
         {
             var path = Path.Combine(_folder, "reference.pdf");
             var task = new DramemexTaskModel
@@ -86,15 +98,32 @@ namespace FensaNix.Tests
                 Notes = "Keep product names.",
                 ReferenceMaterialUrl = "https://styleguide.example/"
             };
-            new ReferenceMaterialsHelper().DownloadReferenceMaterials(new List<DramemexTaskModel> { task }, path);
+            // The user's part: type the file name into the save dialog and press Save.
+            var timer = new Timer { Interval = 500 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                var dialog = Application.OpenForms.Cast<Form>().Single();
+                var controls = new List<Control>();
+                AddControls(dialog, controls);
+                controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = path;
+                controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+
+            task.ClickUrlCommand.Execute(null);
 
             CollectionAssert.AreEqual(new byte[] { 1, 2, 3 }, File.ReadAllBytes(path));
             StringAssert.Contains("Keep product names.", File.ReadAllText(path + ".txt"));
             StringAssert.Contains("https://styleguide.example/", File.ReadAllText(path + ".txt"));
+        }
 
-            var emptyPath = Path.Combine(_folder, "empty.pdf");
-            new ReferenceMaterialsHelper().DownloadReferenceMaterials(new List<DramemexTaskModel> { new DramemexTaskModel() }, emptyPath);
-            CollectionAssert.IsEmpty(Directory.GetFiles(_folder, "empty*"));
+        [Test]
+        public void ATaskWithoutReferenceMaterialOrNotesSavesNothing()
+        {
+            var path = Path.Combine(_folder, "empty.pdf");
+            new ReferenceMaterialsHelper().DownloadReferenceMaterials(new List<DramemexTaskModel> { new DramemexTaskModel() }, path);
+            CollectionAssert.IsEmpty(Directory.GetFiles(_folder));
         }
 
         [Test]
