@@ -105,6 +105,8 @@ class Handler(BaseHTTPRequestHandler):
                          if t["document_id"] == parts[1] and t["translation_locale"] == parts[3]), None)
             if not task:
                 return self.send(404, {"message": "no analysis"})
+            if "word_counts" not in task:  # not analysed yet: an empty list
+                return self.send(200, entity({"id": task["id"]}, "analysis-list", []))
             bands = [entity({"title": title, "word_count": count}, "band") for title, count in task["word_counts"].items()]
             return self.send(200, entity({"id": task["id"]}, "analysis-list", [entity({}, "analysis", bands)]))
         self.send(404, {"message": "not found"})

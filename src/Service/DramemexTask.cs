@@ -157,9 +157,8 @@ namespace FensaNix.Service
             var taskResponse = await client.ExecuteTaskAsync(request);
 
             var communityResponseModel = JsonConvert.DeserializeObject<CommunityResponseModel>(taskResponse.Content);
-            // Entities[0] is read without a count check, so an analysis response with no entities
-            // throws.
-            if (communityResponseModel != null)
+            // A document not analysed yet has no entities and keeps its counts at 0.
+            if (communityResponseModel?.Entities?.Count > 0)
             {
                 GetWordCountAnalysisInfo(dramemexTaskModel, communityResponseModel.Entities[0]);
             }
@@ -189,13 +188,13 @@ namespace FensaNix.Service
         private static void GetWordCountAnalysisInfo(DramemexTaskModel dramemexTaskModel,
             EntitiesResponseModel entity)
         {
-            dramemexTaskModel.NewWords = int.TryParse(entity.Entities.Where(e => e.Properties.Title.Equals("74% - 50%"))
+            dramemexTaskModel.NewWords = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("74% - 50%"))
                 .FirstOrDefault()?.Properties.WordsPerCategory.ToString(), out int number)
                 ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("74% - 50%")).FirstOrDefault()?
                     .Properties.WordsPerCategory.ToString())
                 : 0;
             dramemexTaskModel.NewWords += int.TryParse(
-                entity.Entities.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?.Properties
+                entity.Entities?.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?.Properties
                     .WordsPerCategory.ToString(), out number)
                 ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?
                     .Properties.WordsPerCategory.ToString())

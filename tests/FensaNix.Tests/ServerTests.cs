@@ -123,7 +123,7 @@ namespace FensaNix.Tests
         }
 
         [Test]
-        public async Task TasksWithoutReferenceMaterialOrCountryOrTranslationDueDate()
+        public async Task TasksWithoutReferenceMaterialOrCountryOrTranslationDueDateOrAnalysis()
         {
             var tasks = await DramemexTask.GetDramemexTasks("c1", 0, 0);
 
@@ -134,6 +134,10 @@ namespace FensaNix.Tests
             Assert.AreEqual("en(GB)-es", tasks[2].LanguagePair);
             Assert.IsNull(tasks[2].ReferenceMaterial);
             Assert.AreEqual("", tasks[2].Notes);
+
+            var notAnalysed = (await DramemexTask.GetDramemexTasks("c2", 0, 0)).Single(t => t.TaskId == "t6");
+            Assert.AreEqual(new[] { 0, 0 }, new[] { notAnalysed.NewWords, notAnalysed.Total });
+            Assert.AreEqual("de(DE)-it(IT)", notAnalysed.LanguagePair);
         }
 
         [Test]
