@@ -38,7 +38,7 @@ namespace FensaNix.Service
             var client = new RestClient(ApiUrls.GetLogOutUrl());
             var request = new RestRequest("", Method.GET);
             var response = await client.ExecuteTaskAsync(request);
-            return response.ResponseUri.AbsoluteUri;
+            return response.ResponseUri?.AbsoluteUri;
         }
 
         /// <summary>

@@ -179,9 +179,12 @@ namespace FensaNix.Tests
         }
 
         [Test]
-        public async Task SignOutLeadsBackToTheLoginPage()
+        public async Task SignOutLeadsBackToTheLoginPageAndNeedsNoReachableServer()
         {
             Assert.AreEqual(_baseAddress + "sso/login", await Authentication.Logout());
+
+            SettingsConstants.BaseUri = "http://127.0.0.1:1/";
+            Assert.IsNull(await Authentication.Logout());
         }
 
         private static string Local(int year, int month, int day, int hour, int minute = 0)
