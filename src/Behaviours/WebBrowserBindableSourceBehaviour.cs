@@ -44,6 +44,8 @@ namespace FensaNix.Behaviours
             var browser = (WebBrowser)o;
             browser.Navigate((string)e.NewValue);
 
+            browser.Navigated -= WebBrowser_Navigated;
+            browser.LoadCompleted -= WebBrowser_LoadCompleted;
             browser.Navigated += WebBrowser_Navigated;
             browser.LoadCompleted += WebBrowser_LoadCompleted;
         }

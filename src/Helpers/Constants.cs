@@ -44,11 +44,10 @@ namespace FensaNix.Helpers
         public readonly string SourceLangUnsupportMessage = "Studio doesn\'t provide any support for \'{0}\'. Please select an alternative source language to continue";
         public readonly string TargetLangUnsupportMessage = "Studio doesn\'t provide any support for \'{0}\'. Please select an alternative target language to continue";
         /// <summary>
-        /// The folder path is built from the user name on drive C. A profile kept elsewhere does
-        /// not match this path, whereas the log folder is found through ApplicationData instead.
+        /// The folder is found through ApplicationData, like the log folder, wherever the profile is kept.
         /// </summary>
-        public readonly string DramemexFolderPath = @"C:\Users\" + System.Environment.UserName + @"\AppData\Roaming\DALDAVEL AppStore\FensaNix";
-        public readonly string RefMaterialsFolder = @"C:\Users\" + System.Environment.UserName + @"\AppData\Roaming\DALDAVEL AppStore\FensaNix\ReferenceMaterials";
+        public readonly string DramemexFolderPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "DALDAVEL AppStore", "FensaNix");
+        public readonly string RefMaterialsFolder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "DALDAVEL AppStore", "FensaNix", "ReferenceMaterials");
         public readonly string ChangePhaseMessage = "Dramemex phase can be changed only for fully Translated files";
         public readonly string JsonFileName = "DramemexURLSettings.json";
 

@@ -35,13 +35,15 @@ namespace FensaNix.Helpers
         }
 
         /// <summary>
-        /// Handlers are added again on every source change, so after several changes each event
-        /// runs its handler that many times.
+        /// Handlers are removed before they are added, so each event runs its handler once however
+        /// often the source changes.
         /// </summary>
         public static void BindableSourcePropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
             var webBrowser = (WebBrowser)o;
             webBrowser.Navigate((string)e.NewValue);
+            webBrowser.Navigated -= WebBrowser_Navigated;
+            webBrowser.LoadCompleted -= WebBrowser_LoadCompleted;
             webBrowser.Navigated += WebBrowser_Navigated;
             webBrowser.LoadCompleted += WebBrowser_LoadCompleted;
         }

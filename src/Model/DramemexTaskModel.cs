@@ -317,6 +317,7 @@ namespace FensaNix.Model
                     };
                 refMaterialHelper.DownloadReferenceMaterials(tasks, dialogResult.FileName);
             }
+            dialogResult.Dispose();
         }
     }
 }
