@@ -27,7 +27,7 @@ namespace FensaNix.Model
 
         private int _totalTasksNo;
 
-        private string _creationDate, _lastUpdateBy, _jobWorkflow, _languagePair, _sourceLanguage, _title;
+        private string _creationDate, _lastUpdate, _jobWorkflow, _languagePair, _sourceLanguage, _title;
         private int _newWords, _lowFuzzies, _highFuzzies, _match, _total;
 
 
@@ -254,10 +254,10 @@ namespace FensaNix.Model
 
         public string LastUpdate
         {
-            get => _lastUpdateBy;
+            get => _lastUpdate;
             set
             {
-                _lastUpdateBy = value;
+                _lastUpdate = value;
                 OnPropertyChanged(nameof(LastUpdate));
             }
         }
@@ -306,8 +306,8 @@ namespace FensaNix.Model
         /// </summary>
         private void ClickUrlAction()
         {
-            var dialogResult = new SaveFileDialog();
-            if (dialogResult.ShowDialog().Equals(DialogResult.OK) && !string.IsNullOrWhiteSpace(dialogResult.FileName))
+            var saveFileDialog = new SaveFileDialog();
+            if (saveFileDialog.ShowDialog().Equals(DialogResult.OK) && !string.IsNullOrWhiteSpace(saveFileDialog.FileName))
             {
                 var refMaterialHelper = new ReferenceMaterialsHelper();
                 // The helper takes a list, so this single task is wrapped in one.
@@ -315,9 +315,9 @@ namespace FensaNix.Model
                     {
                         this
                     };
-                refMaterialHelper.DownloadReferenceMaterials(tasks, dialogResult.FileName);
+                refMaterialHelper.DownloadReferenceMaterials(tasks, saveFileDialog.FileName);
             }
-            dialogResult.Dispose();
+            saveFileDialog.Dispose();
         }
     }
 }
