@@ -36,10 +36,7 @@ namespace FensaNix.Service
                 request.AddParameter("offset", offset.ToString());
             }
 
-            // IsNullOrWhiteSpace already covers the IsNullOrEmpty case, so the second test adds
-            // nothing.
-            if (!string.IsNullOrWhiteSpace(SettingsConstants.AssignedTo) &&
-                !string.IsNullOrEmpty(SettingsConstants.AssignedTo))
+            if (!string.IsNullOrWhiteSpace(SettingsConstants.AssignedTo))
             {
                 request.AddParameter("assigned_to", SettingsConstants.AssignedTo);
             }
@@ -182,59 +179,31 @@ namespace FensaNix.Service
         }
 
         /// <summary>
-        /// Groups match bands by their exact title text; a missing band or unparseable count adds
+        /// Groups match bands by their exact title text; a missing band adds
         /// 0. Example: "No Match" 120 and "74% - 50%" 30 give NewWords 150.
         /// </summary>
         private static void GetWordCountAnalysisInfo(DramemexTaskModel dramemexTaskModel,
             EntitiesResponseModel entity)
         {
-            dramemexTaskModel.NewWords = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("74% - 50%"))
-                .FirstOrDefault()?.Properties.WordsPerCategory.ToString(), out int number)
-                ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("74% - 50%")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString())
-                : 0;
-            dramemexTaskModel.NewWords += int.TryParse(
-                entity.Entities?.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?.Properties
-                    .WordsPerCategory.ToString(), out number)
-                ? int.Parse(entity.Entities.Where(e => e.Properties.Title.Equals("No Match")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString())
-                : 0;
+            dramemexTaskModel.NewWords = entity.Entities?.Where(e => e.Properties.Title.Equals("74% - 50%"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
+            dramemexTaskModel.NewWords += entity.Entities?.Where(e => e.Properties.Title.Equals("No Match"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
 
-            dramemexTaskModel.LowFuzzies = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("84% - 75%"))
-                .FirstOrDefault()?
-                .Properties.WordsPerCategory.ToString(), out number)
-                    ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("84% - 75%")).FirstOrDefault()?
-                        .Properties.WordsPerCategory.ToString())
-                    : 0;
+            dramemexTaskModel.LowFuzzies = entity.Entities?.Where(e => e.Properties.Title.Equals("84% - 75%"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
 
-            dramemexTaskModel.Match = int.TryParse(entity.Entities?.Where(e => e.Properties.Title.Equals("Exact 100%"))
-                .FirstOrDefault()?
-                .Properties.WordsPerCategory.ToString(), out number)
-                    ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("Exact 100%")).FirstOrDefault()?
-                        .Properties.WordsPerCategory.ToString())
-                    : 0;
+            dramemexTaskModel.Match = entity.Entities?.Where(e => e.Properties.Title.Equals("Exact 100%"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
             // High fuzzies add the "94% - 85%" and "99% - 95%" bands together.
-            dramemexTaskModel.HighFuzzies = int.TryParse(
-                entity.Entities?.Where(e => e.Properties.Title.Equals("94% - 85%")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString(), out number)
-                ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("94% - 85%")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString())
-                : 0;
+            dramemexTaskModel.HighFuzzies = entity.Entities?.Where(e => e.Properties.Title.Equals("94% - 85%"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
 
-            dramemexTaskModel.HighFuzzies += int.TryParse(
-                entity.Entities?.Where(e => e.Properties.Title.Equals("99% - 95%")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString(), out number)
-                ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("99% - 95%")).FirstOrDefault()?
-                    .Properties.WordsPerCategory.ToString())
-                : 0;
+            dramemexTaskModel.HighFuzzies += entity.Entities?.Where(e => e.Properties.Title.Equals("99% - 95%"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
 
-            var repetitions =
-                int.TryParse(
-                    entity.Entities?.Where(e => e.Properties.Title.Equals("Repetitions")).FirstOrDefault()?
-                        .Properties.WordsPerCategory.ToString(), out number)
-                    ? int.Parse(entity.Entities?.Where(e => e.Properties.Title.Equals("Repetitions"))
-                        .FirstOrDefault()?.Properties.WordsPerCategory.ToString())
-                    : 0;
+            var repetitions = entity.Entities?.Where(e => e.Properties.Title.Equals("Repetitions"))
+                .FirstOrDefault()?.Properties.WordsPerCategory ?? 0;
 
             // Repetitions count only toward Total and are not stored separately. Example: 150 new,
             // 20 low, 40 exact, 10 high, 5 repetitions give 225.
