@@ -48,10 +48,9 @@ namespace FensaNix.Service
         {
             var client = new RestClient(ApiUrls.GetAuthenticatedUserUrl());
             var request = new RestRequest("", Method.GET);
-            request.AddHeader("Authorization", "bearer" + " " + Token);
+            request.AddHeader("Authorization", "bearer " + Token);
             var response = await client.ExecuteTaskAsync(request);
-            var authenticatedUser = JsonConvert.DeserializeObject<AuthenticatedUserResponseModel>(response.Content);
-            return authenticatedUser;
+            return JsonConvert.DeserializeObject<AuthenticatedUserResponseModel>(response.Content);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace FensaNix.Service
             var request = new RestRequest("", Method.GET);
             // Token is read when the request is built, so it must be set by the sign-in flow
             // before this runs.
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
             var response = await client.ExecuteTaskAsync(request);
             // A null result from an empty body throws on the Entities check below.
             var communityResponseModel = JsonConvert.DeserializeObject<CommunityResponseModel>(response.Content);

@@ -40,7 +40,7 @@ namespace FensaNix.Service
             {
                 request.AddParameter("assigned_to", SettingsConstants.AssignedTo);
             }
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
 
             var response = await client.ExecuteTaskAsync(request);
 
@@ -108,7 +108,7 @@ namespace FensaNix.Service
         {
             var client = new RestClient(ApiUrls.GetDocumentUrl(documentId));
             var request = new RestRequest("", Method.GET);
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
 
             var taskResponse = await client.ExecuteTaskAsync(request);
 
@@ -149,7 +149,7 @@ namespace FensaNix.Service
             var request = new RestRequest("", Method.GET);
             request.AddUrlSegment("id", documentId);
             request.AddUrlSegment("locale", locale);
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
 
             var taskResponse = await client.ExecuteTaskAsync(request);
 
@@ -169,7 +169,7 @@ namespace FensaNix.Service
         {
             var client = new RestClient(ApiUrls.GetRefMaterialContentUrl(documentId));
             var request = new RestRequest("", Method.GET);
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
             request.AddHeader("Accept", "application/json, text/plain, */*");
 
             var refMaterialContent = await client.ExecuteTaskAsync(request);
@@ -219,7 +219,7 @@ namespace FensaNix.Service
         {
             var client = new RestClient(ApiUrls.GetTaskContentUrl(taskId));
             var request = new RestRequest("", Method.GET);
-            request.AddHeader("Authorization", "bearer" + " " + Authentication.Token);
+            request.AddHeader("Authorization", "bearer " + Authentication.Token);
             request.AddHeader("Accept", "application/json, text/plain, */*");
             var content = await client.ExecuteTaskAsync(request);
 
