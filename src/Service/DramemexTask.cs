@@ -110,10 +110,10 @@ namespace FensaNix.Service
             var request = new RestRequest("", Method.GET);
             request.AddHeader("Authorization", "bearer " + Authentication.Token);
 
-            var taskResponse = await client.ExecuteTaskAsync(request);
+            var documentResponse = await client.ExecuteTaskAsync(request);
 
             var communityResponseModel =
-                JsonConvert.DeserializeObject<CommunityResponseModel>(taskResponse.Content);
+                JsonConvert.DeserializeObject<CommunityResponseModel>(documentResponse.Content);
 
             dramemexTaskModel.CreationDate = communityResponseModel?.Properties?.DocumentUploadDate != null
                 ? Utils.GetCorespondingDate(communityResponseModel.Properties.DocumentUploadDate)
@@ -151,9 +151,9 @@ namespace FensaNix.Service
             request.AddUrlSegment("locale", locale);
             request.AddHeader("Authorization", "bearer " + Authentication.Token);
 
-            var taskResponse = await client.ExecuteTaskAsync(request);
+            var analysisResponse = await client.ExecuteTaskAsync(request);
 
-            var communityResponseModel = JsonConvert.DeserializeObject<CommunityResponseModel>(taskResponse.Content);
+            var communityResponseModel = JsonConvert.DeserializeObject<CommunityResponseModel>(analysisResponse.Content);
             // A document not analysed yet has no entities and keeps its counts at 0.
             if (communityResponseModel?.Entities?.Count > 0)
             {
